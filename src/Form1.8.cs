@@ -7,9 +7,6 @@ namespace NANDLite
 {
     public partial class Form1 : Form
     {
-
-        private ONFI onfi;
-
         private void buttonAnalizujWsad_Click(object sender, EventArgs e)
         {
             OpenFileDialog fd = new OpenFileDialog();
