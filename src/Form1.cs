@@ -276,7 +276,7 @@ namespace NANDLite {
 
       private string FileTransfer_CheckFileHash(string filename) {
         try {
-          Uri webPage = new Uri("http://203.0.113.10:8080/NANDLite/compute.php?file=" + filename);
+          Uri webPage = new Uri(cfg.serwer + "compute.php?file=" + filename);
           HttpWebRequest http = (HttpWebRequest)WebRequest.Create(webPage);
           http.Timeout = 10000;
           HttpWebResponse sr = (HttpWebResponse)http.GetResponse();
@@ -314,7 +314,7 @@ namespace NANDLite {
           logHash.Close();
           ft.statusMsg = "SHA1: UploadFileHash";
           WebClient webClient = new WebClient();
-          byte[] btResult = webClient.UploadFile("http://203.0.113.10:8080/NANDLite/uploadFile.php?id=" + cfg.id, "POST", this.rootFolderCfg + ft.id + ".txt");
+          byte[] btResult = webClient.UploadFile(cfg.serwer + "uploadFile.php?id=" + cfg.id, "POST", this.rootFolderCfg + ft.id + ".txt");
           string sResult = Encoding.UTF8.GetString(btResult);
           if (sResult.IndexOf("Файл отправлен!") > 0) {
             ft.statusCode = 1;
@@ -350,7 +350,7 @@ namespace NANDLite {
               fsBufor.Write(bufor, 0, size);
               fsBufor.Flush();
               fsBufor.Close();
-              byte[] btResult = webClient.UploadFile("http://203.0.113.10:8080/NANDLite/uploadData.php", "POST", this.rootFolderCfg + buforSha1 + ".bin");
+              byte[] btResult = webClient.UploadFile(cfg.serwer + "uploadData.php", "POST", this.rootFolderCfg + buforSha1 + ".bin");
               File.Delete(this.rootFolderCfg + buforSha1 + ".bin");
 
               string sResult = Encoding.UTF8.GetString(btResult);
@@ -397,7 +397,7 @@ namespace NANDLite {
             ft.statusMsg = "Download: " + (i * 1000f / ft.listHash.Count / 10f).ToString("0.0") + "% ";
             if (!IsSha1Hex(ft.listHash[i])) throw new InvalidDataException("Invalid chunk hash: " + ft.listHash[i]);
             WebClient webClient = new WebClient();
-            string url = "http://203.0.113.10:8080/NANDLite/" + ft.listHash[i].Substring(0, 2) + "/" + ft.listHash[i].Substring(2, 2) + "/" + ft.listHash[i] + ".bin";
+            string url = cfg.serwer + ft.listHash[i].Substring(0, 2) + "/" + ft.listHash[i].Substring(2, 2) + "/" + ft.listHash[i] + ".bin";
             try { webClient.DownloadFile(url, this.rootFolderCfg + ft.listHash[i] + ".bin"); } catch (Exception) {}
             FileStream fsBufor = new FileStream(this.rootFolderCfg + ft.listHash[i] + ".bin", FileMode.Open);
             byte[] bufor = new byte[fsBufor.Length];

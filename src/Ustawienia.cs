@@ -18,6 +18,8 @@ namespace NANDLite
         public string id;
         public bool sendDebugInfo;
         public List<string> listDebugInfo;
+        // base address of the upload server; runs and tests point it at this machine
+        public string serwer;
 
         public Ustawienia()
         {
@@ -29,6 +31,7 @@ namespace NANDLite
             listDebugInfo = new List<string>();
             id = DateTime.Now.Ticks.ToString();
             sendDebugInfo = true;
+            serwer = @"http://203.0.113.10:8080/NANDLite/";
         }
 
     }
