@@ -87,7 +87,7 @@ namespace NANDLite
                         // LUNs or targets cannot be told apart.
                         onfi.listBadBlock.Add(NANDProcessBlock);
                         listNANDProcessLOG.Add("Error erase block: T:" + (NANDProcessTarget+0) + " L:" + NANDProcessLUN +
-                                                                    " B:" + NANDProcessBlock.ToString("#####") + " P:" + NANDProcessPage.ToString("###0"));
+                                                                    " B:" + NANDProcessBlock.ToString("####0") + " P:" + NANDProcessPage.ToString("###0"));
                     }
 
                     //go next adr

@@ -114,11 +114,6 @@ namespace NANDLite
 
                 for (int i = 0; i < d5500.listBBT[0].listBB.Count; i++)
                     d5500.listBBT[1].listBB.Add(d5500.listBBT[0].listBB[i]);
-
-                // The backup list gets the same BadBlock objects, not copies, and keeps every
-                // entry; only the primary list loses its last one.
-                d5500.listBBT[0].listBB.RemoveAt(d5500.listBBT[0].listBB.Count - 1);
-                
             }
 
             listNANDProcessLOG.Add("Список поврежденных блоков был завершен");
