@@ -50,7 +50,7 @@ namespace NANDLite.Tests
             int portSerwera = ((IPEndPoint)wolny.LocalEndpoint).Port;
             wolny.Stop();
             serwer = Uruchom("upload_server.py", "--port " + portSerwera + " --root " + Magazyn);
-            Programator("");
+            UruchomProgramator("");
 
             string cfg = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "/NANDLite/";
             Directory.CreateDirectory(cfg);
@@ -80,10 +80,7 @@ namespace NANDLite.Tests
             dialogi.Start();
         }
 
-        /// <summary>
-        /// (Re)starts the programmer stand-in with the given chip options.
-        /// </summary>
-        public void Programator(string opcje)
+        void UruchomProgramator(string opcje)
         {
             if (programator != null)
             {
@@ -140,6 +137,52 @@ namespace NANDLite.Tests
                 else if (odpowiedzi.TryDequeue(out odpowiedz))
                     odpowiedz(f);
             }
+        }
+
+        public void Polacz()
+        {
+            UI(() => Pole<ComboBox>("comboBoxProgPort").Text = Port);
+            Kliknij("buttonProgPortConnect_Click");
+            Czekaj(() => Tekst("textBoxProgSW") != "" && UI(() => Pole<NANDLite>("ss").listCommandQuery.Count) == 0);
+        }
+
+        public void Rozlacz()
+        {
+            if (UI(() => Pole<NANDLite>("ss").spProg.IsOpen))
+                Kliknij("buttonProgPortConnect_Click");
+        }
+
+        /// <summary>
+        /// A fresh chip: the stand-in restarted with these options, the port opened again.
+        /// </summary>
+        public void Programator(string opcje)
+        {
+            Rozlacz();
+            UruchomProgramator(opcje);
+            Polacz();
+        }
+
+        /// <summary>
+        /// Read ID, done once the tree shows the ONFI page.
+        /// </summary>
+        public void CzytajID()
+        {
+            UI(() => Pole<TreeView>("treeViewDevice").Nodes.Clear());
+            Kliknij("buttonDeviceReadID_Click");
+            Czekaj(() => UI(() => Pole<TreeView>("treeViewDevice").Nodes.Count) > 0);
+        }
+
+        /// <summary>
+        /// A click on the chip list's row of this model.
+        /// </summary>
+        public void Wiersz(string model)
+        {
+            UI(() =>
+            {
+                DataGridView dgv = Pole<DataGridView>("dataGridViewDeviceList");
+                int n = dgv.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Column2"].Value.ToString() == model).Index;
+                typeof(Form1).GetMethod("dataGridViewDeviceList_CellClick", BF).Invoke(Form, new object[] { dgv, new DataGridViewCellEventArgs(0, n) });
+            });
         }
 
         public static object Pole(object o, string nazwa)
