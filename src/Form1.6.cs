@@ -235,8 +235,11 @@ namespace NANDLite
                 fs.Seek(fsAdr, SeekOrigin.Begin);
 
                 byte[] buf = new byte[onfi.PageSizeBytes + onfi.SpareSizeBytes];
-                fs.Read(buf, 0, buf.Length);
+                int read = fs.Read(buf, 0, buf.Length);
                 fs.Close();
+                // a page past the end of the file is an error, not a page of zeros
+                if (read < buf.Length)
+                    throw new EndOfStreamException();
 
                 String ecc_text = "";
                 // ECC is computed for four 512-byte sectors, so only the first 2048 bytes of the
