@@ -282,6 +282,7 @@ namespace NANDLite {
           HttpWebResponse sr = (HttpWebResponse)http.GetResponse();
           StreamReader source = new StreamReader(sr.GetResponseStream());
           string data = source.ReadToEnd();
+          sr.Close();
           if (data.StartsWith("SHA1:", StringComparison.OrdinalIgnoreCase)) return data.Split(':')[1];
           return null;
         } catch (Exception) {
