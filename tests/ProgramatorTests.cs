@@ -117,5 +117,38 @@ namespace NANDLite.Tests
             Assert.StartsWith("0830  A2 A2 A2 A2", linie[131]);
             Assert.Equal(132, linie.Count(l => l.Length > 0));
         }
+
+        [Fact]
+        public void FirmwareUpdateLoadsTheImageAndDisablesTheButton()
+        {
+            okno.Programator("");
+            Okno.Czekaj(() => okno.UI(() => okno.Pole<Button>("buttonAktualizujFW").Enabled));
+            okno.Kliknij("buttonAktualizujFW_Click");
+            Okno.Czekaj(() => okno.Tekst("textBoxProgSW") == "r1.0");
+            Okno.Czekaj(() => !okno.UI(() => okno.Pole<Button>("buttonAktualizujFW").Enabled) && okno.UI(() => Lacze.listCommandQuery.Count) == 0);
+            Assert.Equal("Обновление прошивки: OK", okno.Tekst("toolStripStatusLabelZadanie"));
+            okno.Programator("");
+        }
+
+        [Fact]
+        public void FirmwareUpdateWithImageNotMatchingItsMd5Fails()
+        {
+            okno.Programator("");
+            byte[] obraz = okno.Pole<byte[]>("bufor");
+            byte[] zly = (byte[])obraz.Clone();
+            zly[0x100] = 0x00;
+            okno.Ustaw("bufor", zly);
+            try
+            {
+                okno.Kliknij("buttonAktualizujFW_Click");
+                Okno.Czekaj(() => okno.Tekst("toolStripStatusLabelZadanie") == "Обновление прошивки: ошибка");
+                Okno.Czekaj(() => okno.UI(() => okno.Pole<Button>("buttonAktualizujFW").Enabled));
+                Assert.Equal("r0.9", okno.Tekst("textBoxProgSW"));
+            }
+            finally
+            {
+                okno.Ustaw("bufor", obraz);
+            }
+        }
     }
 }
