@@ -65,6 +65,30 @@ namespace NANDLite
         }
 
         /// <summary>
+        /// Moves the job's address on by the pages, carrying page into block, block into LUN and
+        /// LUN into target.
+        /// </summary>
+        private void NANDNastepnaStrona(int pages)
+        {
+            NANDProcessPage += pages;
+            if (NANDProcessPage >= onfi.PagesPerBlock)
+            {
+                NANDProcessPage = 0;
+                NANDProcessBlock++;
+            }
+            if (NANDProcessBlock >= onfi.BlockPerLUN)
+            {
+                NANDProcessBlock = 0;
+                NANDProcessLUN++;
+            }
+            if (NANDProcessLUN >= onfi.LUNCount)
+            {
+                NANDProcessLUN = 0;
+                NANDProcessTarget++;
+            }
+        }
+
+        /// <summary>
         /// Reads the whole chip 16 pages per command into the file, each page with its spare at
         /// its offset, recording read status and time in the map.
         /// </summary>
@@ -123,22 +147,7 @@ namespace NANDLite
                     }
                 }
 
-                NANDProcessPage += 16;
-                if (NANDProcessPage >= onfi.PagesPerBlock)
-                {
-                    NANDProcessPage = 0;
-                    NANDProcessBlock++;
-                }
-                if (NANDProcessBlock >= onfi.BlockPerLUN)
-                {
-                    NANDProcessBlock = 0;
-                    NANDProcessLUN++;
-                }
-                if (NANDProcessLUN >= onfi.LUNCount)
-                {
-                    NANDProcessLUN = 0;
-                    NANDProcessTarget++;
-                }
+                NANDNastepnaStrona(16);
                 if (NANDProcessTarget > onfi.TargetCount)
                     NANDProcessCancel = true;
 
@@ -194,21 +203,7 @@ namespace NANDLite
                     written++;
 
                 NANDProcessPos += pageSize;
-                if (++NANDProcessPage >= onfi.PagesPerBlock)
-                {
-                    NANDProcessPage = 0;
-                    NANDProcessBlock++;
-                }
-                if (NANDProcessBlock >= onfi.BlockPerLUN)
-                {
-                    NANDProcessBlock = 0;
-                    NANDProcessLUN++;
-                }
-                if (NANDProcessLUN >= onfi.LUNCount)
-                {
-                    NANDProcessLUN = 0;
-                    NANDProcessTarget++;
-                }
+                NANDNastepnaStrona(1);
             }
             fs.Close();
 
@@ -272,21 +267,7 @@ namespace NANDLite
                 }
 
                 NANDProcessPos += pageSize;
-                if (++NANDProcessPage >= onfi.PagesPerBlock)
-                {
-                    NANDProcessPage = 0;
-                    NANDProcessBlock++;
-                }
-                if (NANDProcessBlock >= onfi.BlockPerLUN)
-                {
-                    NANDProcessBlock = 0;
-                    NANDProcessLUN++;
-                }
-                if (NANDProcessLUN >= onfi.LUNCount)
-                {
-                    NANDProcessLUN = 0;
-                    NANDProcessTarget++;
-                }
+                NANDNastepnaStrona(1);
             }
             fs.Close();
 
