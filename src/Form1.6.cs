@@ -242,9 +242,9 @@ namespace NANDLite
                     throw new EndOfStreamException();
 
                 String ecc_text = "";
-                // ECC is computed for four 512-byte sectors, so only the first 2048 bytes of the
-                // page are covered.
-                for (int i = 0; i < 2048; i += 512)
+                // ECC is computed for up to four 512-byte sectors, so only the first 2048 bytes
+                // of the page are covered; a small page has one.
+                for (int i = 0; i < 2048 && i < onfi.PageSizeBytes; i += 512)
                 {
                     byte[] ecc = ECC.Nand_ecc_sw6_512(buf, i);
                     ecc_text += BitConverter.ToString(ecc, 0, ecc.Length).Replace("-", " ") + "\r\n";

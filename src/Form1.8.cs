@@ -173,9 +173,9 @@ namespace NANDLite
                     fs.Close();
 
                     string data = "";
-                    // The ECC is computed over four 512-byte chunks, which cover the first 2048
-                    // bytes of the buffer.
-                    for (int i=0;i<2048;i+=512)
+                    // The ECC is computed over up to four 512-byte chunks, which cover the first
+                    // 2048 bytes of the buffer.
+                    for (int i=0;i<2048 && i<onfi.PageSizeBytes;i+=512)
                     {
                         byte[] ecc = ECC.Nand_ecc_sw6_512(buff, i);
                         data += BitConverter.ToString(ecc, 0, ecc.Length).Replace("-", " ") + "\r\n";
