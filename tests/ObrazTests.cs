@@ -71,6 +71,12 @@ namespace NANDLite.Tests
             Ustaw("numericUpDownViewerBlock", 10);
             Assert.Equal("ERR File", okno.Tekst("textBoxViewerStatus"));
 
+            // a small page (512+16) is shown too
+            okno.Wiersz("K9F5608U0D");
+            Ustaw("numericUpDownViewerBlock", 1);
+            Assert.Equal("16 896", okno.Tekst("textBoxViewerStatus").Trim());
+            okno.Wiersz("K9F1G08U0D");
+
             // save page (B3 P2), then load a page file into B1 P7
             Ustaw("numericUpDownViewerBlock", 3);
             Ustaw("numericUpDownViewerPage", 2);

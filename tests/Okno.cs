@@ -31,6 +31,7 @@ namespace NANDLite.Tests
         public readonly string Magazyn;
         public readonly List<string> Komunikaty = new List<string>();
         readonly ConcurrentQueue<Action<Form>> odpowiedzi = new ConcurrentQueue<Action<Form>>();
+        readonly Dictionary<Form, Action<Form>> przydzielone = new Dictionary<Form, Action<Form>>();
         readonly string stubs;
         Process programator, serwer;
         bool koniec;
@@ -108,8 +109,9 @@ namespace NANDLite.Tests
         {
             Dialog(f =>
             {
+                // the dialog moves to the file's folder and takes its name
                 object fd = Pole(f, "owner");
-                ((ComboBox)Pole(fd, "fileNameComboBox")).Text = nazwa;
+                typeof(FileDialog).GetMethod("SetFileAndDirectory", BF).Invoke(fd, new object[] { nazwa });
                 ((Button)Pole(fd, "openSaveButton")).PerformClick();
             });
         }
@@ -119,23 +121,36 @@ namespace NANDLite.Tests
             odpowiedzi.Enqueue(odpowiedz);
         }
 
-        // Message boxes are answered with their first button and their texts kept
+        // Each new dialog takes the next answer, given once at the next look, when it is ready;
+        // message boxes are answered with their first button and their texts kept
         void Odpowiedz()
         {
-            foreach (Form f in new List<Form>(Application.OpenForms.Cast<Form>()))
+            try
             {
-                if (f == Form || !f.Visible)
-                    continue;
-                FieldInfo tekst = f.GetType().GetField("msgbox_text", BF);
-                Action<Form> odpowiedz;
-                if (tekst != null)
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    lock (Komunikaty)
-                        Komunikaty.Add((string)tekst.GetValue(f));
-                    ((Button[])Pole(f, "buttons"))[0].PerformClick();
+                    if (f == Form || !f.Visible)
+                        continue;
+                    Action<Form> odpowiedz;
+                    if (przydzielone.TryGetValue(f, out odpowiedz))
+                    {
+                        if (f.GetType().GetField("msgbox_text", BF) == null)
+                            przydzielone[f] = m => { };
+                        odpowiedz(f);
+                    }
+                    else if (f.GetType().GetField("msgbox_text", BF) != null)
+                    {
+                        lock (Komunikaty)
+                            Komunikaty.Add((string)Pole(f, "msgbox_text"));
+                        przydzielone[f] = m => ((Button[])Pole(m, "buttons"))[0].PerformClick();
+                    }
+                    else if (odpowiedzi.TryDequeue(out odpowiedz))
+                        przydzielone[f] = odpowiedz;
                 }
-                else if (odpowiedzi.TryDequeue(out odpowiedz))
-                    odpowiedz(f);
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine("Odpowiedz: " + ex);
             }
         }
 
@@ -251,6 +266,7 @@ namespace NANDLite.Tests
             try { UI(() => Form.Close()); } catch (Exception) { }
             foreach (Process p in new[] { programator, serwer })
                 try { p.Kill(); } catch (Exception) { }
+            Directory.Delete(Katalog, true);
         }
     }
 }
