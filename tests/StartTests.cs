@@ -38,7 +38,7 @@ namespace NANDLite.Tests
             Assert.Equal(5, okno.UI(() => okno.Pole<TabControl>("tabControl1").TabPages.Count));
             string[] jezyki = okno.UI(() => okno.Pole<ToolStripMenuItem>("languageToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).OrderBy(t => t).ToArray());
             Assert.Equal(new[] { "English", "Polish" }, jezyki);
-            Assert.Contains("<serwer>http://127.0.0.1:", File.ReadAllText(PlikUstawien));
+            Assert.Contains("<id>" + okno.Pole<Ustawienia>("cfg").id + "</id>", File.ReadAllText(PlikUstawien));
         }
 
         [Fact]
