@@ -135,7 +135,8 @@ namespace NANDLite.Tests
             Process program = Process.Start(psi);
             try
             {
-                Okno.Czekaj(() => Directory.GetFiles(okno.Magazyn + "files/" + Cfg.id).Any(f => File.ReadAllText(f).Contains(linia)));
+                string pliki = okno.Magazyn + "files/" + Cfg.id;
+                Okno.Czekaj(() => Directory.Exists(pliki) && Directory.GetFiles(pliki).Any(f => File.ReadAllText(f).Contains(linia)));
             }
             finally
             {
