@@ -13,7 +13,7 @@ namespace NANDLite
     {
         int countTest;
         /// <summary>
-        /// Index 0 is the command in flight; the worker removes it only after setting its final
+        /// Index 0 is the command in flight; the worker removes it just before setting its final
         /// status.
         /// </summary>
         public List<CommandItem> listCommandQuery;
@@ -313,6 +313,10 @@ namespace NANDLite
                         }
                     }
 
+                    // La commande a été traitée... On la retire de la liste
+                    // before its status is set: a job adds its next command as soon as it sees this one end
+                    listCommandQuery.RemoveAt(0);
+
                     if (success)
                     {
                         // Succès !
@@ -341,9 +345,6 @@ namespace NANDLite
                         {
                         }
                     }
-
-                    // La commande a été traitée... On la retire de la liste
-                    listCommandQuery.RemoveAt(0);
                 }
             }
         }
