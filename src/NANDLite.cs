@@ -133,8 +133,8 @@ namespace NANDLite
         private int ReadFromProg(ref byte[] buf)
         {
             // Returns 0 when a whole frame was read into buf, 0x18 or 0x04 when one control byte
-            // arrived, and -1 on timeout, an unknown header byte or an exception. A single
-            // ReadTimeout budget covers the whole frame, because startCom is never reset.
+            // arrived, and -1 on timeout, an unknown header byte, a wrong checksum or an exception.
+            // A single ReadTimeout budget covers the whole frame, because startCom is never reset.
             try
             {
                 // Lancement de la temporisation
@@ -214,6 +214,9 @@ namespace NANDLite
                 // The 4 trailer bytes are consumed so that the next read starts on a header byte.
                 byte[] crcData = new byte[4];
                 this.spProg.Read(crcData, 0, crcData.Length);
+                // A frame whose checksum does not match its payload is not taken.
+                if (BitConverter.ToInt32(crcData, 0) != BitConverter.ToInt32(new Crc32().ComputeChecksumBytes(buf), 0))
+                    return -1;
 
                 return 0;
             }

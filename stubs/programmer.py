@@ -185,7 +185,11 @@ class Programmer:
             self.send(CAN)
         else:
             first, data = result
-            self.send(self.frame(first) + b"".join(self.frame(d, True) for d in data) + EOT)
+            reply = self.frame(first) + b"".join(self.frame(d, True) for d in data) + EOT
+            if self.a.noise:                               # one bit of the first payload byte flips
+                k = 2 if reply[0] == 1 else 3
+                reply = reply[:k] + bytes((reply[k] ^ 1,)) + reply[k + 1:]
+            self.send(reply)
 
     def serve(self):
         buf = bytearray()
@@ -242,6 +246,7 @@ def main():
     ap.add_argument("--no-onfi", action="store_true", help="answer READ_ONFI without a parameter page")
     ap.add_argument("--bad", default="", help="bad block numbers, comma-separated (bad in every LUN)")
     ap.add_argument("--hw", default="NANDLite HW1.0", help="hardware version text")
+    ap.add_argument("--noise", action="store_true", help="a noisy line: each reply's first frame arrives with a bit flipped")
     a = ap.parse_args()
     if a.page + a.spare > 0xFFFF:
         ap.error("page + spare must fit in 16 bits")

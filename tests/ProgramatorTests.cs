@@ -61,6 +61,14 @@ namespace NANDLite.Tests
             Assert.Equal("--", okno.Tekst("comboBoxDeviceAlgorithm"));
             Assert.Equal("1 x 1 x 64 x 64 x 2048+64 = 8.25 MB", okno.Tekst("textBoxDeviceSelect"));
             Assert.Equal("Выбранная память: 8 650 752 байтов", okno.Tekst("groupBoxDeviceSelect"));
+
+            // a reply whose checksum does not match is not taken
+            okno.Programator("--noise");
+            okno.UI(() => okno.Pole<TextBox>("textBoxDeviceID").Text = "");
+            okno.Kliknij("buttonDeviceReadID_Click");
+            Okno.Czekaj(() => okno.Tekst("textBoxDeviceID") != "");
+            Assert.Equal("ERR", okno.Tekst("textBoxDeviceID"));
+            okno.Programator("");
         }
 
         [Fact]
