@@ -126,7 +126,7 @@ namespace NANDLite
 
                 CommandItem ci = new CommandItem(readgo);
                 ci.SetWaitToQuery();
-                ss.listCommandQuery.Add(ci);
+                lock (ss.listCommandQuery) ss.listCommandQuery.Add(ci);
                 while (!ci.GetQueryEnd()) ;
                 // as in verify, a failed chunk is asked for again
                 if (!ci.GetQuerySuccess())

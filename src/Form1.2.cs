@@ -71,7 +71,7 @@ namespace NANDLite
                 CommandItem ci = new CommandItem(readgo);
                 ci.SetWaitToQuery();
 
-                ss.listCommandQuery.Add(ci);
+                lock (ss.listCommandQuery) ss.listCommandQuery.Add(ci);
                 //wait execute
                 while (!ci.GetQueryEnd()) ;
                 // On failure nothing advances, so the same chunk is requested again on the next

@@ -77,7 +77,7 @@ namespace NANDLite
                 
                 ci.SetWaitToQuery();
 
-                ss.listCommandQuery.Add(ci);
+                lock (ss.listCommandQuery) ss.listCommandQuery.Add(ci);
                 //wait execute
                 while (!ci.GetQueryEnd()) ;
                 // A failed command stops the whole run rather than retrying.

@@ -68,7 +68,7 @@ namespace NANDLite
                 CommandItem ci = new CommandItem(readgo);
                 ci.SetWaitToQuery();
 
-                ss.listCommandQuery.Add(ci);
+                lock (ss.listCommandQuery) ss.listCommandQuery.Add(ci);
                 //wait execute
                 while (!ci.GetQueryEnd()) ;
                 if (ci.GetQuerySuccess())

@@ -160,8 +160,8 @@ namespace NANDLite
             }
             ciList.Add(boot);
             ciList.Add(load);
-            ss.listCommandQuery.Add(boot);
-            ss.listCommandQuery.Add(load);
+            lock (ss.listCommandQuery) ss.listCommandQuery.Add(boot);
+            lock (ss.listCommandQuery) ss.listCommandQuery.Add(load);
 
             UpdateDisplayStart(textBoxProgSW, new byte[] { CommandProgrammer.CMD_PROG, CommandProgrammer.CMD_PROG_READSW });
             UpdateDisplayStart(buttonAktualizujFW, new byte[] { CommandProgrammer.CMD_PROG, CommandProgrammer.CMD_PROG_READSW_MD5 });

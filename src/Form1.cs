@@ -631,7 +631,7 @@ namespace NANDLite {
             if (control.Tag != null) {
               CommandItem ci = (CommandItem)control.Tag;
               ci.SetWaitToQuery();
-              ss.listCommandQuery.Add(ci);
+              lock (ss.listCommandQuery) ss.listCommandQuery.Add(ci);
             }
           } else control.Enabled = false;
         }
@@ -640,13 +640,13 @@ namespace NANDLite {
           if (control.Tag == null) {
             CommandItem ci = new CommandItem(command);
             ci.SetWaitToQuery();
-            ss.listCommandQuery.Add(ci);
+            lock (ss.listCommandQuery) ss.listCommandQuery.Add(ci);
             control.Tag = ci;
           } else {
             CommandItem ci = (CommandItem)control.Tag;
             ci.request = command;
             ci.SetWaitToQuery();
-            ss.listCommandQuery.Add(ci);
+            lock (ss.listCommandQuery) ss.listCommandQuery.Add(ci);
           }
         }
 

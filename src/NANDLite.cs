@@ -14,7 +14,7 @@ namespace NANDLite
         int countTest;
         /// <summary>
         /// Index 0 is the command in flight; the worker removes it just before setting its final
-        /// status.
+        /// status. Adding and removing take the list's lock.
         /// </summary>
         public List<CommandItem> listCommandQuery;
         /// <summary>
@@ -242,7 +242,7 @@ namespace NANDLite
                     // Recuperation de la première commande à traiter
                     ci = null;
                     // Guards against the list changing between the Count check and the index.
-                    try { ci = listCommandQuery[0]; } catch (Exception) { }
+                    try { lock (listCommandQuery) ci = listCommandQuery[0]; } catch (Exception) { }
 
                     if (ci == null)
                         continue;
@@ -318,7 +318,7 @@ namespace NANDLite
 
                     // La commande a été traitée... On la retire de la liste
                     // before its status is set: a job adds its next command as soon as it sees this one end
-                    listCommandQuery.RemoveAt(0);
+                    lock (listCommandQuery) listCommandQuery.RemoveAt(0);
 
                     if (success)
                     {

@@ -114,7 +114,7 @@ namespace NANDLite.Tests
             CommandItem ci = new CommandItem(cmd);
             for (int i = 0; i < 16; i++)
                 ci.dataOut.Add(Enumerable.Repeat((byte)(0xA0 + i), 2112).ToArray());
-            okno.UI(() => Lacze.listCommandQuery.Add(ci));
+            okno.UI(() => { lock (Lacze.listCommandQuery) Lacze.listCommandQuery.Add(ci); });
             Okno.Czekaj(() => ci.GetQueryEnd());
 
             okno.UI(() => okno.Pole<NumericUpDown>("numericUpDownReadBlock").Value = 3);
