@@ -19,8 +19,7 @@ namespace NANDLite
             string verifyFilename = textBoxTransferFileRead.Text;
             string reportFilename = textBoxTransferFileRead.Text + ".log";
 
-            // OpenOrCreate means a missing image file is created empty instead of being reported.
-            FileStream fs = new FileStream(verifyFilename, FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(verifyFilename, FileMode.Open);
 
             //Reading of all memory: Size
             NANDProcessSize = (long)onfi.TargetCount * (long)onfi.LUNCount * onfi.BlockPerLUN * onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes);

@@ -56,6 +56,14 @@ namespace NANDLite.Tests
             Assert.Equal(dane, File.ReadAllBytes(okno.Katalog + "odczyt.bin"));
             Okno.Czekaj(() => okno.Tekst("toolStripStatusLabelPostep") == "100%");
             Assert.Contains("Чтение завершено", okno.UI(() => ((Ustawienia)Okno.Pole(okno.Form, "cfg")).listDebugInfo));
+
+            // an image gone when the job starts is an error, not an empty file programmed
+            string brak = okno.Katalog + "brak.bin";
+            okno.UI(() => okno.Pole<TextBox>("textBoxTransferFileRead").Text = brak);
+            okno.Ustaw("NANDProcessMode", 1);
+            okno.Wywolaj("BwNANDProcess_DoWork", null, null);
+            Assert.False(File.Exists(brak));
+            Okno.Czekaj(() => Log.Contains("Error") && Log.Contains(brak));
         }
 
         [Fact]
