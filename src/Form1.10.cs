@@ -139,7 +139,7 @@ namespace NANDLite
 
                     NAND_Page p = map.target[NANDProcessTarget - 1].lun[NANDProcessLUN].block[NANDProcessBlock].page[NANDProcessPage + i];
                     p.readStatus = ci.dataIn[i][pageSize];
-                    p.readTime = BitConverter.ToInt16(ci.dataIn[i], pageSize + 1);
+                    p.readTime = BitConverter.ToUInt16(ci.dataIn[i], pageSize + 1);
                     if ((p.readStatus & 0x01) > 0)
                     {
                         listNANDProcessLOG.Add("Error read page  : T:" + NANDProcessTarget + " L:" + NANDProcessLUN +

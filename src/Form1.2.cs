@@ -114,7 +114,7 @@ namespace NANDLite
 
                         byte readStatus = ci.dataIn[i][ci.dataIn[i].Length - 3];
                         // The time sits right after the status byte, at offset page + spare + 1.
-                        int readTime = BitConverter.ToInt16(ci.dataIn[i], ((onfi.PageSizeBytes + onfi.SpareSizeBytes) + 1));
+                        int readTime = BitConverter.ToUInt16(ci.dataIn[i], ((onfi.PageSizeBytes + onfi.SpareSizeBytes) + 1));
 
                         // Index i is added because one command returns several consecutive pages.
                         map.target[NANDProcessTarget-1].lun[NANDProcessLUN].block[NANDProcessBlock].page[NANDProcessPage + i].readTime = readTime;

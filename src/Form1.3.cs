@@ -90,7 +90,7 @@ namespace NANDLite
                         // Each per-page reply starts with a status byte followed by a 16-bit
                         // program time.
                         byte writeStatus = (byte)ci.dataIn[i][0];
-                        int writeTime = BitConverter.ToInt16(ci.dataIn[i], 1);
+                        int writeTime = BitConverter.ToUInt16(ci.dataIn[i], 1);
 
                         map.target[NANDProcessTarget - 1].lun[NANDProcessLUN].block[NANDProcessBlock].page[NANDProcessPage + i].writeTime = writeTime;
                         map.target[NANDProcessTarget - 1].lun[NANDProcessLUN].block[NANDProcessBlock].page[NANDProcessPage + i].writeStatus = writeStatus;

@@ -75,7 +75,7 @@ namespace NANDLite
                 {
                     // The reply is a status byte followed by a 16-bit erase time.
                     byte eraseStatus = (byte)ci.response[0];
-                    int eraseTime = BitConverter.ToInt16(ci.response, 1);
+                    int eraseTime = BitConverter.ToUInt16(ci.response, 1);
                     
                     map.target[NANDProcessTarget-1].lun[NANDProcessLUN].block[NANDProcessBlock].eraseTime = eraseTime;
                     map.target[NANDProcessTarget-1].lun[NANDProcessLUN].block[NANDProcessBlock].eraseStatus = eraseStatus;
