@@ -378,7 +378,8 @@ namespace NANDLite
                 while (!sr.EndOfStream)
                 {
                     string line = sr.ReadLine();
-                    basebSha1.Add(line.Split(';')[2]);
+                    if (line.Split(';').Length > 2)
+                        basebSha1.Add(line.Split(';')[2]);
                 }
 
                 sr.Close();
