@@ -291,12 +291,14 @@ namespace NANDLite {
       }
 
       private void FileTransfer_ComputeHash(FileTransfer ft) {
+        FileStream fs = null;
+        StreamWriter logHash = null;
         try {
-          FileStream fs = new FileStream(ft.filename, FileMode.Open, FileAccess.Read);
+          fs = new FileStream(ft.filename, FileMode.Open, FileAccess.Read);
           ft.statusMsg = "SHA1: FileSize= " + fs.Length.ToString("### ### ### ##0");
           SHA1CryptoServiceProvider sha = new SHA1CryptoServiceProvider();
           ft.id = BitConverter.ToString(sha.ComputeHash(fs)).Replace("-", string.Empty);
-          StreamWriter logHash = new StreamWriter(this.rootFolderCfg + ft.id + ".txt", false);
+          logHash = new StreamWriter(this.rootFolderCfg + ft.id + ".txt", false);
           logHash.WriteLine("Filename:" + ft.filename);
           logHash.WriteLine("Filesize:" + ft.size);
           logHash.WriteLine("CheckSum:" + "SHA1");
@@ -321,17 +323,20 @@ namespace NANDLite {
             ft.statusCode = 1;
             ft.statusMsg = "SHA1: Complete";
           } else {
-            ft.statusCode = 1;
+            ft.statusCode = 0;
             ft.statusMsg = "SHA1: Error UploadFileHash";
           }
         } catch (Exception ex) {
+          if (fs != null) fs.Close();
+          if (logHash != null) logHash.Close();
           ft.statusMsg = "ERR: " + ex.Message;
         }
       }
 
       private void FileTransfer_Upload(FileTransfer ft) {
+        FileStream fs = null;
         try {
-          FileStream fs = new FileStream(ft.filename, FileMode.Open, FileAccess.Read);
+          fs = new FileStream(ft.filename, FileMode.Open, FileAccess.Read);
           fs.Position = 0;
           byte[] bufor = new byte[1024 * 1024];
           bool success = true;
@@ -369,6 +374,7 @@ namespace NANDLite {
             ft.statusMsg = "Upload check verify wait";
           }
         } catch (Exception ex) {
+          if (fs != null) fs.Close();
           ft.statusMsg = "ERR: " + ex.Message;
         }
       }
@@ -391,15 +397,16 @@ namespace NANDLite {
 
       private void FileTransfer_FileDownload(FileTransfer ft) {
         ft.statusMsg = "Download file...";
+        FileStream dst = null;
         try {
-          FileStream dst = new FileStream(ft.filename, FileMode.OpenOrCreate);
+          dst = new FileStream(ft.filename, FileMode.OpenOrCreate);
           dst.SetLength(0);
           for (int i = 0; i < ft.listHash.Count; i++) {
             ft.statusMsg = "Download: " + (i * 1000f / ft.listHash.Count / 10f).ToString("0.0") + "% ";
             if (!IsSha1Hex(ft.listHash[i])) throw new InvalidDataException("Invalid chunk hash: " + ft.listHash[i]);
             WebClient webClient = new WebClient();
             string url = cfg.serwer + ft.listHash[i].Substring(0, 2) + "/" + ft.listHash[i].Substring(2, 2) + "/" + ft.listHash[i] + ".bin";
-            try { webClient.DownloadFile(url, this.rootFolderCfg + ft.listHash[i] + ".bin"); } catch (Exception) {}
+            webClient.DownloadFile(url, this.rootFolderCfg + ft.listHash[i] + ".bin");
             FileStream fsBufor = new FileStream(this.rootFolderCfg + ft.listHash[i] + ".bin", FileMode.Open);
             byte[] bufor = new byte[fsBufor.Length];
             fsBufor.Read(bufor, 0, bufor.Length);
@@ -413,10 +420,11 @@ namespace NANDLite {
           dst.Flush();
           dst.Close();
           ft.statusMsg = "Download Success!";
+          ft.statusCode++;
         } catch (Exception downloadFileEx) {
+          if (dst != null) dst.Close();
           ft.statusMsg = "ERR: DownloadFile: " + downloadFileEx.Message;
         }
-        ft.statusCode++;
       }
 
       private static bool IsSha1Hex(string s) {
