@@ -378,8 +378,9 @@ namespace NANDLite
                 while (!sr.EndOfStream)
                 {
                     string line = sr.ReadLine();
-                    if (line.Split(';').Length > 2)
-                        basebSha1.Add(line.Split(';')[2]);
+                    string[] pola = line.Split(';');
+                    if (pola.Length > 2)
+                        basebSha1.Add(pola[2]);
                 }
 
                 sr.Close();
