@@ -2,8 +2,7 @@ namespace NANDLite
 {
 
     /// <summary>
-    /// Standard ASCII control bytes used for protocol framing and replies. NCK holds the NAK value
-    /// 0x15.
+    /// Standard ASCII control bytes used for protocol framing and replies.
     /// </summary>
     public static class ASCIITable
     {
@@ -15,7 +14,7 @@ namespace NANDLite
 
         public const byte ACK = 0x06;
 
-        public const byte NCK = 0x15;
+        public const byte NAK = 0x15;
 
         public const byte CAN = 0x18;
 

@@ -45,8 +45,8 @@ namespace NANDLite
 
                 //prepare command
                 byte[] readgo = new byte[4 + flashaddr.Length + 3];
-                readgo[0] = 0x02;       //1 page 16 chunk
-                readgo[1] = 0x08;
+                readgo[0] = CommandProgrammer.CMD_NAND;       //1 page 16 chunk
+                readgo[1] = CommandProgrammer.CMD_NAND_ERASEBLOCK;
 
                 readgo[2] = tartaddr[0];
                 readgo[3] = tartaddr[1];

@@ -42,8 +42,8 @@ namespace NANDLite
 
                 //prepare command
                 byte[] readgo = new byte[4 + flashaddr.Length + 3];
-                readgo[0] = 0x02;       //1 page 16 chunk
-                readgo[1] = 0x07;
+                readgo[0] = CommandProgrammer.CMD_NAND;       //1 page 16 chunk
+                readgo[1] = CommandProgrammer.CMD_NAND_PROGRAMPAGEBURST;
 
                 readgo[2] = tartaddr[0];
                 readgo[3] = tartaddr[1];

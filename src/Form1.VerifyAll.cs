@@ -42,8 +42,8 @@ namespace NANDLite
 
                 //prepare command
                 byte[] readgo = new byte[4 + flashaddr.Length + 3];
-                readgo[0] = 0x02;       //TryRead 1 page from ADR
-                readgo[1] = 0x05;
+                readgo[0] = CommandProgrammer.CMD_NAND;       //TryRead 1 page from ADR
+                readgo[1] = CommandProgrammer.CMD_NAND_READPAGE_BURST;
 
                 // The first two bytes of the config address select the target and chip, ahead of
                 // the flash address bytes.

@@ -58,7 +58,7 @@ namespace NANDLite
             Crc32 crc = new Crc32();
             byte[] crcData = crc.ComputeChecksumBytes(command);
 
-            tampon[0] = 1;
+            tampon[0] = ASCIITable.SOH;
             tampon[1] = (byte)command.Length;
             for (int i = 0; i < command.Length; i++)
                 tampon[2 + i] = command[i];
@@ -83,7 +83,7 @@ namespace NANDLite
             Crc32 crc = new Crc32();
             byte[] crcData = crc.ComputeChecksumBytes(data);
 
-            tampon[0] = 2;
+            tampon[0] = ASCIITable.STX;
             tampon[1] = (byte)(data.Length >> 8);
             tampon[2] = (byte)(data.Length);
             for (int i = 0; i < data.Length; i++)
@@ -157,12 +157,12 @@ namespace NANDLite
                     // 0x04 is the same end byte the worker sends after a request. The worker
                     // treats it as the normal end of the reply stream and treats 0x18 as a
                     // failure.
-                    case 0x18:
-                        return 0x18;
-                    case 0x04:
-                        return 0x04;
+                    case ASCIITable.CAN:
+                        return ASCIITable.CAN;
+                    case ASCIITable.EOT:
+                        return ASCIITable.EOT;
                     // Type 1 matches the FormatHeader layout and has a one-byte length.
-                    case 1:
+                    case ASCIITable.SOH:
                         // On attend la longueur à recevoir
                         while ((ts.TotalMilliseconds < this.spProg.ReadTimeout) && (this.spProg.BytesToRead < 1))
                             ts = DateTime.Now - startCom;
@@ -173,7 +173,7 @@ namespace NANDLite
                         length = (byte)this.spProg.ReadByte();
                         break;
                     // Type 2 matches the FormatData layout and has a two-byte big-endian length.
-                    case 2:
+                    case ASCIITable.STX:
                         // On attend la longueur à recevoir
                         while ((ts.TotalMilliseconds < this.spProg.ReadTimeout) && (this.spProg.BytesToRead < 2))
                             ts = DateTime.Now - startCom;
@@ -272,7 +272,7 @@ namespace NANDLite
                     if(success)
                     {
                         // A single 0x04 byte marks the end of the request.
-                        success = WriteToProg(new byte[]{ 0x04 });
+                        success = WriteToProg(new byte[]{ ASCIITable.EOT });
                     }
 
                     // Réception de la première réponse
@@ -307,7 +307,7 @@ namespace NANDLite
                             success = false;
                         if (ci.codeResponse > 0)
                         {
-                            if (ci.codeResponse == 0x04)
+                            if (ci.codeResponse == ASCIITable.EOT)
                             {
                                 // Terminé avec succès
                             }
