@@ -15,11 +15,8 @@ namespace NANDLite
         {
             DateTime DateTimeProcess = DateTime.Now;
 
-            string verifyFilename = textBoxTransferFileRead.Text;
-            string reportFilename = textBoxTransferFileRead.Text + ".log";
-            
             //Reading of all memory: Size
-            NANDProcessSize = (long)onfi.TargetCount * (long)onfi.LUNCount * onfi.BlockPerLUN * onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes);
+            NANDProcessSize = (long)onfi.TargetCount * onfi.LUNCount * onfi.BlockPerLUN * onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes);
             //Reading of all memory: In Progress
             listNANDProcessLOG.Add("Стереть память");
             NANDGenerujNaglowekLOG();
@@ -74,7 +71,7 @@ namespace NANDLite
                 if (ci.GetQuerySuccess())
                 {
                     // The reply is a status byte followed by a 16-bit erase time.
-                    byte eraseStatus = (byte)ci.response[0];
+                    byte eraseStatus = ci.response[0];
                     int eraseTime = BitConverter.ToUInt16(ci.response, 1);
                     
                     map.target[NANDProcessTarget-1].lun[NANDProcessLUN].block[NANDProcessBlock].eraseTime = eraseTime;
@@ -86,7 +83,7 @@ namespace NANDLite
                         // Only the block number is stored, so equal block numbers from different
                         // LUNs or targets cannot be told apart.
                         onfi.listBadBlock.Add(NANDProcessBlock);
-                        listNANDProcessLOG.Add("Error erase block: T:" + (NANDProcessTarget+0) + " L:" + NANDProcessLUN +
+                        listNANDProcessLOG.Add("Error erase block: T:" + NANDProcessTarget + " L:" + NANDProcessLUN +
                                                                     " B:" + NANDProcessBlock.ToString("####0") + " P:" + NANDProcessPage.ToString("###0"));
                     }
 

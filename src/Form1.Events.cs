@@ -363,9 +363,7 @@ namespace NANDLite
                 // its third ';'-separated field.
                 while (!sr.EndOfStream)
                 {
-                    string line = "";
-
-                    line = sr.ReadLine();
+                    string line = sr.ReadLine();
                     if (line.StartsWith("Filename:"))
                         basefileName = Path.GetFileName(line.Substring(9));
                     if (line.StartsWith("Filesize:"))

@@ -143,10 +143,10 @@ namespace NANDLite
                 // Target is counted from 1 while LUN, block and page are counted from 0. For
                 // example, with 2048+64 bytes per page and 64 pages per block, target 1, LUN 0,
                 // block 3, page 2 gives 3*64*2112 + 2*2112 = 409728.
-                long filepos = (long)((long)(this.numericUpDownViewerTarget.Value - 1) * onfi.LUNCount * onfi.BlockPerLUN * onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes));
-                filepos += (long)((long)(this.numericUpDownViewerLUN.Value) * onfi.BlockPerLUN * onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes));
-                filepos += (long)((long)this.numericUpDownViewerBlock.Value * onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes));
-                filepos += (long)((long)this.numericUpDownViewerPage.Value * (onfi.PageSizeBytes + onfi.SpareSizeBytes));
+                long filepos = (long)(this.numericUpDownViewerTarget.Value - 1) * onfi.LUNCount * onfi.BlockPerLUN * onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes);
+                filepos += (long)this.numericUpDownViewerLUN.Value * onfi.BlockPerLUN * onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes);
+                filepos += (long)this.numericUpDownViewerBlock.Value * onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes);
+                filepos += (long)this.numericUpDownViewerPage.Value * (onfi.PageSizeBytes + onfi.SpareSizeBytes);
 
                 try
                 {
@@ -215,7 +215,7 @@ namespace NANDLite
 
             int y = len / x; //wysokosc strony
 
-            bmp = new System.Drawing.Bitmap((x+0) * size, (y+0) * size, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+            bmp = new System.Drawing.Bitmap(x * size, y * size, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             g = System.Drawing.Graphics.FromImage(bmp);
 
             for (int i = 0; i < x; i++)

@@ -16,13 +16,12 @@ namespace NANDLite
         {
             DateTime DateTimeProcess = DateTime.Now;
 
-            string verifyFilename = textBoxTransferFileRead.Text;
-            string reportFilename = textBoxTransferFileRead.Text + ".log";
+            string programFilename = textBoxTransferFileRead.Text;
 
-            FileStream fs = new FileStream(verifyFilename, FileMode.Open);
+            FileStream fs = new FileStream(programFilename, FileMode.Open);
 
             //Reading of all memory: Size
-            NANDProcessSize = (long)onfi.TargetCount * (long)onfi.LUNCount * onfi.BlockPerLUN * onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes);
+            NANDProcessSize = (long)onfi.TargetCount * onfi.LUNCount * onfi.BlockPerLUN * onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes);
             //Reading of all memory: In Progress
             listNANDProcessLOG.Add("Запись в память");
             NANDGenerujNaglowekLOG();
@@ -83,13 +82,11 @@ namespace NANDLite
                 // A failed command stops the whole run rather than retrying.
                 if (ci.GetQuerySuccess())
                 {
-                    System.Security.Cryptography.SHA1 crypt = new System.Security.Cryptography.SHA1CryptoServiceProvider();
-
                     for (int i = 0; i < 16; i++)
                     {
                         // Each per-page reply starts with a status byte followed by a 16-bit
                         // program time.
-                        byte writeStatus = (byte)ci.dataIn[i][0];
+                        byte writeStatus = ci.dataIn[i][0];
                         int writeTime = BitConverter.ToUInt16(ci.dataIn[i], 1);
 
                         map.target[NANDProcessTarget - 1].lun[NANDProcessLUN].block[NANDProcessBlock].page[NANDProcessPage + i].writeTime = writeTime;
@@ -98,7 +95,7 @@ namespace NANDLite
                         //Write Log
                         if ((writeStatus & 0x01) > 0)
                         {
-                            listNANDProcessLOG.Add("Error program page: T:" + (NANDProcessTarget + 0) + " L:" + NANDProcessLUN +
+                            listNANDProcessLOG.Add("Error program page: T:" + NANDProcessTarget + " L:" + NANDProcessLUN +
                                                                         " B:" + NANDProcessBlock.ToString("####0") + " P:" + (NANDProcessPage + i).ToString("###0"));
                         }
                     }

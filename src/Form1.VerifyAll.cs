@@ -17,12 +17,11 @@ namespace NANDLite
             DateTime DateTimeProcess = DateTime.Now;
 
             string verifyFilename = textBoxTransferFileRead.Text;
-            string reportFilename = textBoxTransferFileRead.Text + ".log";
 
             FileStream fs = new FileStream(verifyFilename, FileMode.Open);
 
             //Reading of all memory: Size
-            NANDProcessSize = (long)onfi.TargetCount * (long)onfi.LUNCount * onfi.BlockPerLUN * onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes);
+            NANDProcessSize = (long)onfi.TargetCount * onfi.LUNCount * onfi.BlockPerLUN * onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes);
             //Reading of all memory: In Progress
             listNANDProcessLOG.Add("Проверка содержимого памяти");
             NANDGenerujNaglowekLOG();
@@ -83,7 +82,7 @@ namespace NANDLite
                     NANDProcessPos += (long)NANDProcessBlock * onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes);
                     NANDProcessPos += (long)NANDProcessPage * (onfi.PageSizeBytes + onfi.SpareSizeBytes);
 
-                    fs.Position = (long)NANDProcessPos;
+                    fs.Position = NANDProcessPos;
 
                     for (int i = 0; i < ci.dataIn.Count; i++)
                     {
@@ -110,8 +109,6 @@ namespace NANDLite
                             }
                         }
 
-                        System.Security.Cryptography.SHA1 crypt = new System.Security.Cryptography.SHA1CryptoServiceProvider();
-
                         byte readStatus = ci.dataIn[i][ci.dataIn[i].Length - 3];
                         // The time sits right after the status byte, at offset page + spare + 1.
                         int readTime = BitConverter.ToUInt16(ci.dataIn[i], ((onfi.PageSizeBytes + onfi.SpareSizeBytes) + 1));
@@ -122,12 +119,12 @@ namespace NANDLite
 
                         if ((readStatus & 0x01) > 0)
                         {
-                            listNANDProcessLOG.Add("Error read page  : T:" + (NANDProcessTarget + 0) + " L:" + NANDProcessLUN +
+                            listNANDProcessLOG.Add("Error read page  : T:" + NANDProcessTarget + " L:" + NANDProcessLUN +
                                                                         " B:" + NANDProcessBlock.ToString("####0") + " P:" + (NANDProcessPage + i).ToString("###0"));
                         }
                         if (num_bit > 0)
                         {
-                            listNANDProcessLOG.Add("Error verify page: T:" + (NANDProcessTarget + 0) + " L:" + NANDProcessLUN + 
+                            listNANDProcessLOG.Add("Error verify page: T:" + NANDProcessTarget + " L:" + NANDProcessLUN + 
                                                                         " B:" + NANDProcessBlock.ToString("####0") + " P:" + (NANDProcessPage + i).ToString("###0") + 
                                                                         " Count bit:" + num_bit);
                         }

@@ -148,11 +148,10 @@ namespace NANDLite
                 if (ts.TotalMilliseconds >= this.spProg.ReadTimeout)
                     return -1;
 
-                byte[] header = new byte[1];
-                header[0] = (byte)this.spProg.ReadByte();
+                byte header = (byte)this.spProg.ReadByte();
 
                 int length;
-                switch (header[0])
+                switch (header)
                 {
                     // 0x04 is the same end byte the worker sends after a request. The worker
                     // treats it as the normal end of the reply stream and treats 0x18 as a

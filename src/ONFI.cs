@@ -189,12 +189,11 @@ namespace NANDLite
                 bitsLun = 0;
 
             // Données pages, block et lun
-            int nbByteAddressPageBlockLun = bitsPageBlockLun;
             int nbBitAddressPageBlockLun = bitsLun + bitsBlockLun + bitsPageBlock;
 
             // Rounds up to whole bytes: 16 bits gives 2 bytes, 17 gives 3, and 0 gives 1.
             int nbOctetsPageBlockLun = ((nbBitAddressPageBlockLun - 1) / 8) + 1;
-            int nbOctetsCommande = ((nbByteAddressPageBlockLun - 1) / 8) + 1;
+            int nbOctetsCommande = ((bitsPageBlockLun - 1) / 8) + 1;
 
             // Algorithm must not be null; Decode sets it to "--". For NAND12B or NAND13B the
             // column part is always one byte.
@@ -246,11 +245,10 @@ namespace NANDLite
                 bitsLun = 0;
 
             // Données pages, block et lun
-            int nbByteAddressPageBlockLun = bitsPageBlockLun;
             int nbBitAddressPageBlockLun = bitsLun + bitsBlockLun + bitsPageBlock;
 
             int nbOctetsPageBlockLun = ((nbBitAddressPageBlockLun - 1) / 8) + 1;
-            int nbOctetsCommande = ((nbByteAddressPageBlockLun - 1) / 8) + 1;
+            int nbOctetsCommande = ((bitsPageBlockLun - 1) / 8) + 1;
 
             if (this.Algorithm.ToUpper().Equals("NAND12B") || this.Algorithm.ToUpper().Equals("NAND13B"))
             {
