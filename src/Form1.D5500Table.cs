@@ -66,23 +66,23 @@ namespace NANDLite
 
                     d5500.listBBT[0].listBB.Add(bb);
 
-                    // This is the size of a whole block including spare bytes, despite the name.
+                    // The size of a whole block including spare bytes.
                     // Example: 64 pages × (2048 + 64) = 135168 bytes.
-                    int onePageSize = onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes);
+                    int oneBlockSize = onfi.PagesPerBlock * (onfi.PageSizeBytes + onfi.SpareSizeBytes);
 
-                    byte[] oneBlock = new byte[onePageSize];
+                    byte[] oneBlock = new byte[oneBlockSize];
                     //read old block (not good)
                     long adrh = d5500.listBBT[0].listBB[i].addr;
                         // The address is widened to long before multiplying so large block numbers
                         // do not overflow int.
-                        adrh *= onePageSize;
+                        adrh *= oneBlockSize;
 
                     fs.Seek(adrh, SeekOrigin.Begin);
                     fs.Read(oneBlock, 0, oneBlock.Length);
 
                     //write old block (not good) to new block (good)
                     adrh = d5500.listBBT[0].listBB[i].replace;
-                        adrh *= onePageSize;
+                        adrh *= oneBlockSize;
 
                     fs.Seek(adrh, SeekOrigin.Begin);
                     // The copy must come before the zero fill below, or zeros would be moved
@@ -94,7 +94,7 @@ namespace NANDLite
                         oneBlock[j] = 0;
 
                     adrh = d5500.listBBT[0].listBB[i].addr;
-                        adrh *= onePageSize;
+                        adrh *= oneBlockSize;
 
                     fs.Seek(adrh, SeekOrigin.Begin);
                     fs.Write(oneBlock, 0, oneBlock.Length);

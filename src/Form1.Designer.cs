@@ -1846,7 +1846,7 @@ namespace NANDLite
             this.menuStrip1.PerformLayout();
             this.ResumeLayout(false);
             this.PerformLayout();
-            ldr.c.load_resources(this);
+            ldr.ResourceLoader.load_resources(this);
         }
     }
 }

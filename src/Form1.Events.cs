@@ -185,10 +185,10 @@ namespace NANDLite
         private void buttonViewerOpenFile_Click(object sender, EventArgs e)
         {
             //loadfile preview
-            OpenFileDialog sfd = new OpenFileDialog();
-            if (sfd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            OpenFileDialog ofd = new OpenFileDialog();
+            if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                textBoxViewerFile.Text = sfd.FileName;
+                textBoxViewerFile.Text = ofd.FileName;
                 long fsize=0;
 
                 try

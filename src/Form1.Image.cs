@@ -269,13 +269,13 @@ namespace NANDLite
 
         private void timer1_Tick(object sender, EventArgs e)
         {
-            // Each tick draws a frame one pixel further inside than the last. The field i keeps
-            // growing while the timer runs.
-            g.DrawRectangle(new Pen(Color.Red, 1f), 10 + i, 10 + i, bmp.Width - 2 * (10 + i), bmp.Height - 2 * (10 + i));
+            // Each tick draws a frame one pixel further inside than the last. The field krokRamki
+            // keeps growing while the timer runs.
+            g.DrawRectangle(new Pen(Color.Red, 1f), 10 + krokRamki, 10 + krokRamki, bmp.Width - 2 * (10 + krokRamki), bmp.Height - 2 * (10 + krokRamki));
             pictureBoxMap.Image = bmp;
             // The picture box height follows the bitmap so that the whole map stays visible.
             pictureBoxMap.Height = bmp.Height;
-            i++;
+            krokRamki++;
         }
 
         private void button3_Click_1(object sender, EventArgs e)

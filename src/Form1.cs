@@ -25,7 +25,7 @@ namespace NANDLite {
       private NAND_Map map;
       private Bitmap bmp;
       private Graphics g;
-      private int i;
+      private int krokRamki;
       private List<string> plikHex;
       private byte[] bufor;
       private BackgroundWorker bwNANDProcess;
@@ -586,8 +586,8 @@ namespace NANDLite {
         }
 
         private void UzupelnijChangeLog() {
-          string fileDevice = Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + @"\Zasoby\Change.log";
-          StreamReader sr = new StreamReader(fileDevice);
+          string fileChangeLog = Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + @"\Zasoby\Change.log";
+          StreamReader sr = new StreamReader(fileChangeLog);
           textBoxCoNowego.Text = sr.ReadToEnd();
           sr.Close();
         }

@@ -168,7 +168,7 @@ namespace NANDLite
             this.groupBox2.PerformLayout();
             this.groupBox3.ResumeLayout(false);
             this.ResumeLayout(false);
-            ldr.c.load_resources(this);
+            ldr.ResourceLoader.load_resources(this);
         }
     }
 }

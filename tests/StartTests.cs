@@ -80,7 +80,7 @@ namespace NANDLite.Tests
             Assert.True(okno.Pole<Timer>("timer1").Enabled);
             okno.Kliknij("button2_Click");
             Assert.Same(bmp, okno.UI(() => okno.Pole<PictureBox>("pictureBoxMap").Image));
-            Okno.Czekaj(() => okno.Pole<int>("i") > 2);
+            Okno.Czekaj(() => okno.Pole<int>("krokRamki") > 2);
             Assert.Equal(bmp.Height, okno.UI(() => okno.Pole<PictureBox>("pictureBoxMap").Height));
             okno.UI(() => okno.Pole<Timer>("timer1").Enabled = false);
         }
