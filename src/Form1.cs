@@ -234,7 +234,6 @@ namespace NANDLite {
         this.Text = "NAND Lite! v" + GetVersion();
         ZaladujPlikHex(Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + @"\Zasoby\NANDLite!_r1.0.hex");
         DekodujIntelHex();
-        foreach(FileTransfer ft in cfg.listFileTransfer) {}
         bwFileTransfer = new BackgroundWorker();
         bwFileTransfer.DoWork += new DoWorkEventHandler(this.BwFileTransfer_DoWork);
         bwFileTransfer.RunWorkerAsync();
@@ -360,7 +359,7 @@ namespace NANDLite {
               File.Delete(this.rootFolderCfg + buforSha1 + ".bin");
 
               string sResult = Encoding.UTF8.GetString(btResult);
-              if (sResult.IndexOf("Файл отправлен!") > 0) {} else {
+              if (sResult.IndexOf("Файл отправлен!") <= 0) {
                 ft.statusMsg = "Upload: Error";
               }
             }
@@ -672,7 +671,7 @@ namespace NANDLite {
           CommandItem ci = (CommandItem)control.Tag;
           if (ci.GetQueryEnd()) {
             control.Enabled = true;
-          } else {}
+          }
         }
       }
     }
